@@ -429,6 +429,7 @@ namespace Ixlelin.UserPanel
             //執行QUERY_ROWS
             QueryRows QR = new QueryRows(this.Trans);
             QR.CommandText = ZQL.SQLStatement;
+            QR.Parameters = ZQL.Parameters;
             // This reader limit of 10 is separate from Restrict above. Whichever limit is smaller
             // decides how many rows are returned.
             QR.Top = 10;
