@@ -1075,6 +1075,7 @@ namespace Ixlelin.UserPanel
 			objCondition.Equals("AR_NO", _Entity.AR_NO);
 			// The update condition limits the read to headers the user may change. A header
 			// outside those rights looks the same as a missing one and gets DataNotFd.
+			_DataPermission.TABLE_NAME = "ARVHDTM";
 			_DataPermission.UpdateCondition(objCondition);
 			EntityObject oEntity = this.Trans.RetrieveEntity(objRetrieveEntity);
 			if (oEntity != null)
