@@ -223,7 +223,7 @@ namespace Ixlelin.Framework.UI
 
         internal void Render(HtmlTextWriter writer, string viewStatus, StreamContext trans)
         {
-            foreach (AComponent component in _Objects.Where(c => c.Hidden || c is WebHideBox)) component.RenderInput(writer, false, trans);
+            foreach (AComponent component in _Objects.Where(c => c.Posted && (c.Hidden || c is WebHideBox))) Html.Hidden(writer, component.Name, component.Text);
             RenderTable(writer, "form", _Objects.Where(c => !c.Hidden && !(c is WebHideBox)).OrderBy(c => c.Index), viewStatus, trans);
             RenderTable(writer, "audit", _Auths, viewStatus, trans);
         }
