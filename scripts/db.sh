@@ -13,7 +13,7 @@ fi
 for i in $(seq 30); do as_postgres psql -qtAc "SELECT 1" >/dev/null 2>&1 && break; sleep 1; done
 as_postgres psql -qtAc "SELECT 1 FROM pg_roles WHERE rolname = 'ixlelin'" | grep -q 1 ||
     as_postgres psql -qc "CREATE ROLE ixlelin LOGIN PASSWORD 'ixlelin'"
-if [ "${2:-}" = fresh ]; then as_postgres dropdb --if-exists "$DB"; fi
+if [ "${2:-}" = fresh ]; then as_postgres dropdb --if-exists --force "$DB"; fi
 if ! as_postgres psql -qtAc "SELECT 1 FROM pg_database WHERE datname = '$DB'" | grep -q 1; then
     as_postgres createdb -O ixlelin "$DB"
     PGPASSWORD=ixlelin psql -h 127.0.0.1 -U ixlelin -d "$DB" -v ON_ERROR_STOP=1 -q -f db/schema.sql -f db/seed.sql

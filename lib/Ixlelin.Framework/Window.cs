@@ -111,7 +111,7 @@ function ZZPage(grid, page) { document.getElementById(grid + '_PAGE').value = pa
                 AComponent field = _Form == null ? null : _Form.Objects.FirstOrDefault(c => c.Name.EndsWith("_" + exception.Name));
                 string name = field != null ? field.Caption : captions.Caption(UID_CODE, exception.Name == UID_CODE ? UID_CODE : "lbl_" + exception.Name);
                 writer.Write("<li" + Html.Attr("data-field", exception.Name) + Html.Attr("data-key", exception.Logistic) + ">"
-                    + Html.Text(name + " " + captions.Caption(UID_CODE, exception.Logistic) + " " + exception.Refx) + "</li>");
+                    + Html.Text(name + " " + captions.Caption(UID_CODE, exception.Logistic) + (exception.Refx == exception.Logistic ? "" : " " + exception.Refx)) + "</li>");
             }
             writer.Write("</ul>");
 
