@@ -138,6 +138,13 @@ namespace Tests
 
             Assert.Equal(new[] { "AR_NO:DataExist" }, Keys(Model(_Trans).AddNew(Complete("AR02"))));
             Assert.Equal("Second type", Stored("AR02000001").AR_ODTP_RMKS);
+
+            // With no counter row yet, numbering starts one at 1.
+            QueryRows clear = new QueryRows(_Trans);
+            clear.CommandText = "DELETE FROM ZZHDKEY WHERE ODTP_CODE = 'AR02'; DELETE FROM ARVHDTM WHERE ODTP_CODE = 'AR02'";
+            clear.Open();
+            Assert.Equal("AR02000001", Model(_Trans).AddNew(Complete("AR02")).AR_NO);
+            Assert.Equal("IV-9", Stored("AR02000001").IV_NO);
         }
 
         [Fact]
