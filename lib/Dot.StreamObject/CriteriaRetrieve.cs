@@ -89,7 +89,10 @@ namespace Dot.StreamObject
             _Terms.Add(p => name + " " + op + " " + Parameter(p, value));
         }
 
-        private static string Parameter(List<object> parameters, object value)
+        /// <summary>
+        /// Adds a value to the command's parameters and gives its placeholder (@p0, @p1, ...).
+        /// </summary>
+        internal static string Parameter(List<object> parameters, object value)
         {
             parameters.Add(value ?? DBNull.Value);
             return "@p" + (parameters.Count - 1);

@@ -59,7 +59,7 @@ namespace Dot.StreamObject
 
         public List<EntityObject> RetrieveEntitys(CriteriaRetrieve criteria)
         {
-            return Retrieve(criteria).ToList();
+            return Retrieve(criteria);
         }
 
         public List<T> RetrieveEntitys<T>(CriteriaRetrieve criteria) where T : EntityObject
@@ -108,12 +108,12 @@ namespace Dot.StreamObject
             {
                 string[] keys = KeyColumns(map.Table);
                 List<string> sets = map.Columns.Keys.Where(c => !keys.Contains(c, StringComparer.OrdinalIgnoreCase))
-                    .Select(c => c + " = " + Parameter(parameters, Value(map, entity, c))).ToList();
+                    .Select(c => c + " = " + Condition.Parameter(parameters, Value(map, entity, c))).ToList();
                 sql = "UPDATE " + map.Table + " SET " + string.Join(", ", sets) + " WHERE " + KeyWhere(map, entity, parameters);
             }
             else
             {
-                List<string> values = map.Columns.Keys.Select(c => Parameter(parameters, Value(map, entity, c))).ToList();
+                List<string> values = map.Columns.Keys.Select(c => Condition.Parameter(parameters, Value(map, entity, c))).ToList();
                 sql = "INSERT INTO " + map.Table + " (" + string.Join(", ", map.Columns.Keys) + ") VALUES (" + string.Join(", ", values) + ")";
             }
             Execute(sql, parameters, command => command.ExecuteNonQuery());
@@ -191,7 +191,7 @@ namespace Dot.StreamObject
             }
         }
 
-        private IEnumerable<EntityObject> Retrieve(CriteriaRetrieve criteria)
+        private List<EntityObject> Retrieve(CriteriaRetrieve criteria)
         {
             List<object> parameters = new List<object>();
             string sql = criteria.Sql(parameters);
@@ -235,13 +235,7 @@ namespace Dot.StreamObject
         {
             string[] keys = KeyColumns(map.Table);
             if (keys.Length == 0) throw new InvalidOperationException(map.Table + " has no primary key");
-            return string.Join(" AND ", keys.Select(k => k + " = " + Parameter(parameters, Value(map, entity, k))));
-        }
-
-        private static string Parameter(List<object> parameters, object value)
-        {
-            parameters.Add(value ?? DBNull.Value);
-            return "@p" + (parameters.Count - 1);
+            return string.Join(" AND ", keys.Select(k => k + " = " + Condition.Parameter(parameters, Value(map, entity, k))));
         }
     }
 }

@@ -38,7 +38,12 @@ namespace Ixlelin.Framework
 
         public bool getBoolean(string name)
         {
-            return new[] { "Y", "YES", "TRUE", "1" }.Contains(getValue(name).Trim().ToUpperInvariant());
+            return IsTrue(getValue(name));
+        }
+
+        internal static bool IsTrue(string text)
+        {
+            return new[] { "Y", "YES", "TRUE", "1" }.Contains((text ?? "").Trim().ToUpperInvariant());
         }
 
         public void setValue(string name, string value) { this[name] = value; }
@@ -163,6 +168,7 @@ namespace Ixlelin.Framework
         private readonly StreamContext _Trans;
         private readonly string _Sql;
         private readonly List<string> _Where = new List<string>();
+        private HashSet<string> _Columns;
 
         public ZZQLite(StreamContext trans, string sql)
         {
@@ -220,10 +226,14 @@ namespace Ixlelin.Framework
             if (parts[0] == "" || parts.Length > 2) return null;
             string table = parts.Length == 2 ? parts[0] : AttributeMappings[0].TableName;
             string column = parts[parts.Length - 1];
-            if (!AttributeMappings.Any(m => string.Equals(m.TableName, table, StringComparison.OrdinalIgnoreCase))) return null;
-            bool known = ZZRows.Read(_Trans, "SELECT 1 FROM information_schema.columns WHERE table_schema = current_schema() AND table_name = lower(@p0) AND column_name = lower(@p1)",
-                table, column).Count > 0;
-            return known ? table + "." + column : null;
+            if (_Columns == null)
+            {
+                // The catalog's columns of the query's tables, read once for all the clauses.
+                string[] tables = AttributeMappings.Select(m => m.TableName.ToLowerInvariant()).Distinct().ToArray();
+                _Columns = new HashSet<string>(ZZRows.Read(_Trans, "SELECT table_name || '.' || column_name AS name FROM information_schema.columns " +
+                    "WHERE table_schema = current_schema() AND table_name = ANY(@p0)", (object)tables).Select(r => r.getValue("name")));
+            }
+            return _Columns.Contains((table + "." + column).ToLowerInvariant()) ? table + "." + column : null;
         }
     }
 

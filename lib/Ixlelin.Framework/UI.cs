@@ -68,7 +68,7 @@ namespace Ixlelin.Framework.UI
         public string OnBlurEvents { get; set; } = "";
 
         internal virtual bool Posted { get { return true; } }
-        internal bool Hidden { get { return Html.InList(STATUS_CODE, "HIDDEN"); } }
+        internal virtual bool Hidden { get { return Html.InList(STATUS_CODE, "HIDDEN"); } }
 
         internal virtual void RenderInput(HtmlTextWriter writer, bool editable, StreamContext trans)
         {
@@ -130,7 +130,7 @@ namespace Ixlelin.Framework.UI
     {
         internal override void RenderInput(HtmlTextWriter writer, bool editable, StreamContext trans)
         {
-            bool on = new[] { "Y", "YES", "TRUE", "1" }.Contains(Text.Trim().ToUpperInvariant());
+            bool on = VContexts.IsTrue(Text);
             writer.Write("<input type=\"checkbox\" value=\"Y\"" + Html.Attr("name", Name) + Html.Attr("id", Name)
                 + (on ? " checked" : "") + (editable ? "" : " onclick=\"return false\"") + ">");
         }
@@ -138,10 +138,7 @@ namespace Ixlelin.Framework.UI
 
     public class WebHideBox : AComponent
     {
-        internal override void RenderInput(HtmlTextWriter writer, bool editable, StreamContext trans)
-        {
-            Html.Hidden(writer, Name, Text);
-        }
+        internal override bool Hidden { get { return true; } }
     }
 
     /// <summary>
@@ -223,8 +220,8 @@ namespace Ixlelin.Framework.UI
 
         internal void Render(HtmlTextWriter writer, string viewStatus, StreamContext trans)
         {
-            foreach (AComponent component in _Objects.Where(c => c.Posted && (c.Hidden || c is WebHideBox))) Html.Hidden(writer, component.Name, component.Text);
-            RenderTable(writer, "form", _Objects.Where(c => !c.Hidden && !(c is WebHideBox)).OrderBy(c => c.Index), viewStatus, trans);
+            foreach (AComponent component in _Objects.Where(c => c.Posted && c.Hidden)) Html.Hidden(writer, component.Name, component.Text);
+            RenderTable(writer, "form", _Objects.Where(c => !c.Hidden).OrderBy(c => c.Index), viewStatus, trans);
             RenderTable(writer, "audit", _Auths, viewStatus, trans);
         }
 
