@@ -136,6 +136,12 @@ namespace Tests
             Assert.Equal(DateTime.Today, stored.ZADD_DATE.Date);
             Assert.Equal("Verified", added.DATA_STATUS_CODE);
 
+            Assert.Equal("AR02000002", Model(_Trans).AddNew(Complete("AR02")).AR_NO);
+
+            // A counter set back gives a number that is taken: refused, the stored voucher kept.
+            QueryRows back = new QueryRows(_Trans);
+            back.CommandText = "UPDATE ZZHDKEY SET LAST_NO = 0 WHERE ODTP_CODE = 'AR02'";
+            back.Open();
             Assert.Equal(new[] { "AR_NO:DataExist" }, Keys(Model(_Trans).AddNew(Complete("AR02"))));
             Assert.Equal("Second type", Stored("AR02000001").AR_ODTP_RMKS);
 
