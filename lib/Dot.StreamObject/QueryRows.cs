@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Npgsql;
 
@@ -94,13 +93,9 @@ namespace Dot.StreamObject
             _PK_DATA = "";
         }
 
-        public object this[string name]
-        {
-            get { object value; return _Current != null && _Current.TryGetValue(name, out value) ? value : null; }
-            set { _Current[name] = value; }
-        }
+        public object this[string name] { set { _Current[name] = value; } }
 
-        public string PK_DATA { get { return _PK_DATA; } set { _PK_DATA = value ?? ""; } }
+        public string PK_DATA { get { return _PK_DATA; } set { _PK_DATA = value; } }
 
         public void Update()
         {
@@ -115,8 +110,7 @@ namespace Dot.StreamObject
     }
 
     /// <summary>
-    /// Trace lines to standard error, or to the file named by the environment variable
-    /// IXLELIN_TRACE_FILE. Debug lines are written only while IXLELIN_DEBUG_LOG is true.
+    /// Trace lines to standard error. Debug lines are written only while IXLELIN_DEBUG_LOG is true.
     /// </summary>
     public static class ZZTrace
     {
@@ -134,13 +128,7 @@ namespace Dot.StreamObject
 
         private static void Write(string level, string file, string text)
         {
-            string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + level + " " + file + ": " + text;
-            string path = Environment.GetEnvironmentVariable("IXLELIN_TRACE_FILE");
-            lock (typeof(ZZTrace))
-            {
-                if (string.IsNullOrEmpty(path)) Console.Error.WriteLine(line);
-                else File.AppendAllText(path, line + Environment.NewLine);
-            }
+            Console.Error.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + level + " " + file + ": " + text);
         }
     }
 }

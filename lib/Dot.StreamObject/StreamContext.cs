@@ -181,7 +181,6 @@ namespace Dot.StreamObject
                     {
                         command.Parameters.AddWithValue(parameter.Key, parameter.Value ?? DBNull.Value);
                     }
-                    ZZTrace.Debug("StreamContext", sql);
                     action(command);
                 }
             }

@@ -1,4 +1,3 @@
-using System;
 using Dot.StreamObject;
 
 namespace Ixlelin.Entity
@@ -15,7 +14,6 @@ namespace Ixlelin.Entity
         private string _ZSECURITY_CODE4 = "";
         private string _ZSECURITY_CODE5 = "";
         private string _ZSECURITY_CODE6 = "";
-        private int _ZSECURITY_RIGHT = 0;
 
         [AttributeMapping(TableName = "ZNCOMPTM", ColumnName = "COMP_CODE")]
         public string COMP_CODE { get { return _COMP_CODE; } set { _COMP_CODE = value; } }
@@ -37,8 +35,5 @@ namespace Ixlelin.Entity
 
         [AttributeMapping(TableName = "ZNCOMPTM", ColumnName = "ZSECURITY_CODE6")]
         public string ZSECURITY_CODE6 { get { return _ZSECURITY_CODE6; } set { _ZSECURITY_CODE6 = value; } }
-
-        [AttributeMapping(TableName = "ZNCOMPTM", ColumnName = "ZSECURITY_RIGHT")]
-        public int ZSECURITY_RIGHT { get { return _ZSECURITY_RIGHT; } set { _ZSECURITY_RIGHT = value; } }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using Dot.StreamObject;
 
 namespace Ixlelin.Entity

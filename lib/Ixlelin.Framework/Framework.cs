@@ -46,8 +46,6 @@ namespace Ixlelin.Framework
             return new[] { "Y", "YES", "TRUE", "1" }.Contains((text ?? "").Trim().ToUpperInvariant());
         }
 
-        public void setValue(string name, string value) { this[name] = value; }
-
         /// <summary>
         /// The bag as URL-encoded text, the form that WebPanels and the page carry it in.
         /// </summary>

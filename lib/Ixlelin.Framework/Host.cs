@@ -63,9 +63,7 @@ namespace Ixlelin.Host.Common
         {
             string page = Path.GetFileNameWithoutExtension(context.Request.Path ?? "");
             Type type = Regex.IsMatch(page, "^[A-Za-z0-9]+$")
-                ? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("Ixlelin.UserPanel." + page + "UI")).FirstOrDefault(t => t != null)
-                  ?? Type.GetType("Ixlelin.UserPanel." + page + "UI, Ixlelin.UserPanel")
-                : null;
+                ? Type.GetType("Ixlelin.UserPanel." + page + "UI, Ixlelin.UserPanel") : null;
             if (type == null || !typeof(BaseAction).IsAssignableFrom(type))
             {
                 context.Response.StatusCode = 404;
@@ -73,8 +71,6 @@ namespace Ixlelin.Host.Common
                 return;
             }
             BaseAction action = (BaseAction)Activator.CreateInstance(type);
-            context.Response.ContentType = "text/html";
-            context.Response.ContentEncoding = Encoding.UTF8;
             action.OnInit(context);
             action.Process();
             action.Render(new HtmlTextWriter(context.Response.Output));

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using Dot.StreamObject;
-using Ixlelin.Framework.Business;
 using Ixlelin.Framework.Util;
 
 namespace Ixlelin.Framework.UI
@@ -67,7 +66,6 @@ namespace Ixlelin.Framework.UI
         public bool LINE_REVEAL { get; set; }
         public string OnBlurEvents { get; set; } = "";
 
-        internal virtual bool Posted { get { return true; } }
         internal virtual bool Hidden { get { return Html.InList(STATUS_CODE, "HIDDEN"); } }
 
         internal virtual void RenderInput(HtmlTextWriter writer, bool editable, StreamContext trans)
@@ -146,8 +144,6 @@ namespace Ixlelin.Framework.UI
     /// </summary>
     public class WebCaption : AComponent
     {
-        internal override bool Posted { get { return false; } }
-
         internal override void RenderInput(HtmlTextWriter writer, bool editable, StreamContext trans)
         {
             writer.Write("<span" + Html.Attr("id", Name) + ">" + Html.Text(Text) + "</span>");
@@ -220,7 +216,7 @@ namespace Ixlelin.Framework.UI
 
         internal void Render(HtmlTextWriter writer, string viewStatus, StreamContext trans)
         {
-            foreach (AComponent component in _Objects.Where(c => c.Posted && c.Hidden)) Html.Hidden(writer, component.Name, component.Text);
+            foreach (AComponent component in _Objects.Where(c => c.Hidden)) Html.Hidden(writer, component.Name, component.Text);
             RenderTable(writer, "form", _Objects.Where(c => !c.Hidden).OrderBy(c => c.Index), viewStatus, trans);
             RenderTable(writer, "audit", _Auths, viewStatus, trans);
         }

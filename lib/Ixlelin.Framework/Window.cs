@@ -66,7 +66,7 @@ function ZZPage(grid, page) { document.getElementById(grid + '_PAGE').value = pa
             _Path = request.Path;
             if (_Form != null)
             {
-                foreach (AComponent component in _Form.Objects.Where(c => c.Posted)) component.Text = request[component.Name] ?? "";
+                foreach (AComponent component in _Form.Objects) component.Text = request[component.Name] ?? "";
             }
             if (_Lookup != null)
             {
@@ -85,7 +85,7 @@ function ZZPage(grid, page) { document.getElementById(grid + '_PAGE').value = pa
             writer.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + Html.Text(captions.Caption(UID_CODE, UID_CODE)) + "</title>");
             writer.Write("<style>" + Style + "</style><script>" + Script + "</script></head><body>");
             writer.Write("<h1>" + Html.Text(captions.Caption(UID_CODE, UID_CODE)) + "</h1>");
-            writer.Write("<form id=\"ZZForm\" method=\"post\"" + Html.Attr("action", _Path) + Html.Attr("data-status", status) + ">");
+            writer.Write("<form id=\"ZZForm\" method=\"post\"" + Html.Attr("action", _Path) + ">");
             Html.Hidden(writer, "ZZLiveBlock", ZZLiveBlock);
             Html.Hidden(writer, "LOGON_LANG", LOGON_LANG);
             foreach (string key in new[] { "ZZVIEW_STATUS_CODE", "ZZVIEW_STAGEU_CODE", "ZZXUID_CODE", "ZZUSQL_CODE" }) Html.Hidden(writer, key, WindowsStatus[key]);
