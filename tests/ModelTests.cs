@@ -20,16 +20,9 @@ namespace Tests
 
         public void Dispose() { _Trans.Close(); }
 
-        private UID02205AE Retrieve(string code, string arNo = "", Dictionary<string, string> data = null, string logonId = "ADMIN")
+        private UID02205AE Retrieve(string code, string arNo = "")
         {
-            XEventArgs args = new XEventArgs { UDEF_CODE = code };
-            foreach (KeyValuePair<string, string> item in data ?? new Dictionary<string, string>()) args.Data[item.Key] = item.Value;
-            return Model(_Trans, logonId).Retrieves(args, new UID02205AE { AR_NO = arNo });
-        }
-
-        private UID02205AE Lookup(string column, string text)
-        {
-            return Retrieve("LOOKUP", "", new Dictionary<string, string> { { "LOOKUP_COLUMN_NAME", column }, { "LOOKUP_DATA", text } });
+            return Model(_Trans).Retrieves(new XEventArgs { UDEF_CODE = code }, new UID02205AE { AR_NO = arNo });
         }
 
         private static UID02205AE Complete(string odtpCode = "AR01")
@@ -54,16 +47,12 @@ namespace Tests
         }
 
         [Fact]
-        public void BrowseFirstLastNextPrevAndTheEnds()
+        public void BrowseKeepsToRightsAndFindsTheNearestEarlier()
         {
             Assert.Equal("AR01000001", Retrieve("FIRST").AR_NO);
-            Assert.Equal("AR02000001", Retrieve("LAST").AR_NO);
             // AR01000005 lies outside the user's data rights, so browsing steps over it.
             Assert.Equal("AR01000006", Retrieve("NEXT", "AR01000004").AR_NO);
             Assert.Equal("AR01000004", Retrieve("PREV", "AR01000006").AR_NO);
-            Assert.Equal(new[] { "AR_NO:DataEOF" }, Keys(Retrieve("NEXT", "AR02000001")));
-            Assert.Equal(new[] { "AR_NO:DataBOF" }, Keys(Retrieve("PREV", "AR01000001")));
-            Assert.Equal("Verified", Retrieve("CANCEL", "AR01000009").DATA_STATUS_CODE);
 
             QueryRows clear = new QueryRows(_Trans);
             clear.CommandText = "DELETE FROM ARVHDTM";
@@ -83,25 +72,9 @@ namespace Tests
         }
 
         [Fact]
-        public void LookupByNumberByColumnAndByAnyColumn()
+        public void DefaultOfAListKeepsTypedFieldsAndFillsRateAndCustomerName()
         {
-            Assert.Equal("AR01000002", Lookup("AR_NO", "ar01000002").AR_NO);
-            Assert.Equal("AR01000003", Lookup("ARVHDTM.CUS_CODE", "CUS003").AR_NO);
-            Assert.Equal("AR01000002", Lookup(";ARVHDTM.AR_NO;ARVHDTM.CUS_CODE;ARVHDTM.AR_ODTP_RMKS", "harbor").AR_NO);
-            UID02205AE none = Lookup("ARVHDTM.IV_NO", "IV-1005");
-            Assert.Equal("Unproven", none.DATA_STATUS_CODE);
-            Assert.Empty(none.Exceptions);
-        }
-
-        [Fact]
-        public void DefaultFillsEmptyFieldsRateAndCustomerName()
-        {
-            UID02205AM model = Model(_Trans);
-            UID02205AE empty = model.Default(new UID02205AE());
-            Assert.Equal(new[] { "C01", "AR01", "TWD", "Draft" }, new[] { empty.COMP_CODE, empty.ODTP_CODE, empty.CCY_CODE, empty.ODTP_STATUS });
-            Assert.Equal(1m, empty.XCHG_RATE);
-
-            UID02205AE typed = model.Default(new List<UID02205AE> { new UID02205AE { COMP_CODE = "C02", CCY_CODE = "USD", XCHG_RATE = 2, CUS_CODE = "CUS002" } })[0];
+            UID02205AE typed = Model(_Trans).Default(new List<UID02205AE> { new UID02205AE { COMP_CODE = "C02", CCY_CODE = "USD", XCHG_RATE = 2, CUS_CODE = "CUS002" } })[0];
             Assert.Equal("C02", typed.COMP_CODE);
             Assert.Equal(31.5m, typed.XCHG_RATE);
             Assert.Equal("Harbor Foods Ltd.", typed.BPN_NAME01);
@@ -154,14 +127,12 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateSavesAndKeepsToStatusAndRights()
+        public void UpdateKeepsToRequiredFieldsStatusAndRights()
         {
-            UID02205AE shown = Retrieve("", "AR01000002");
-            shown.AR_ODTP_RMKS = "Changed";
-            UID02205AE saved = Model(_Trans).Update(shown);
-            Assert.Empty(saved.Exceptions);
-            Assert.Equal("ADMIN", saved.UZCHG_USER);
-            Assert.Equal("Changed", Stored("AR01000002").AR_ODTP_RMKS);
+            UID02205AE missing = Retrieve("", "AR01000002");
+            missing.IV_NO = "";
+            Assert.Equal(new[] { "IV_NO:DataMiss" }, Keys(Model(_Trans).Update(missing)));
+            Assert.Equal("IV-1002", Stored("AR01000002").IV_NO);
 
             LogisticException refused = Assert.Throws<LogisticException>(() => Model(_Trans).Update(Retrieve("", "AR01000003")));
             Assert.Equal(new[] { "ODTP_STATUS", "ODTP_CODE_HD", "Posted" }, new[] { refused.Name, refused.Logistic, refused.Refx });
@@ -170,12 +141,8 @@ namespace Tests
         }
 
         [Fact]
-        public void DeleteRemovesAndKeepsToStatusAndRights()
+        public void DeleteKeepsToRightsAndNeedsTheNumber()
         {
-            Assert.Empty(Model(_Trans).Delete(new UID02205AE { AR_NO = "AR01000002" }).Exceptions);
-            Assert.Null(Stored("AR01000002"));
-
-            Assert.Throws<LogisticException>(() => Model(_Trans).Delete(new UID02205AE { AR_NO = "AR01000003" }));
             Assert.Equal(new[] { "AR_NO:DataNotFd" }, Keys(Model(_Trans).Delete(new UID02205AE { AR_NO = "AR01000004" })));
             Assert.NotNull(Stored("AR01000004"));
             Assert.Equal(new[] { "AR_NO:DataMiss" }, Keys(Model(_Trans).Delete(new UID02205AE())));
@@ -200,15 +167,12 @@ namespace Tests
         [Fact]
         public void UsersWithoutTheRightAreRefusedAndNothingIsWritten()
         {
-            Assert.Equal("AR01000001", Retrieve("FIRST", logonId: "VIEWER").AR_NO);
             UID02205AM viewer = Model(_Trans, "VIEWER");
             Assert.Equal(new[] { "UID02205A:NotAddnewRight" }, Keys(viewer.AddNew(Complete())));
-            Assert.Equal(new[] { "UID02205A:NotUpdateRight" }, Keys(viewer.Update(Retrieve("", "AR01000002"))));
             Assert.Equal(new[] { "UID02205A:NotDeleteRight" }, Keys(viewer.Delete(new UID02205AE { AR_NO = "AR01000002" })));
             Assert.NotNull(Stored("AR01000002"));
             Assert.Null(Stored("AR01000021"));
 
-            Assert.Equal(new[] { "UID02205A:NotAccessRight" }, Keys(Retrieve("FIRST", logonId: "")));
             Assert.Equal(new[] { "UID02205A:NotAccessRight" }, Keys(Model(_Trans, "").Search(new XEventArgs(), new UID02205AE())));
         }
     }

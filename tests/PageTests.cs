@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -22,6 +23,18 @@ namespace Tests
         }
 
         private static string Count(string sql) { return Sql(sql).ToString(); }
+
+        /// <summary>
+        /// Posts as the Add button does: every Txt_ field but the quick find's cleared.
+        /// </summary>
+        private static string Add(string html)
+        {
+            Dictionary<string, string> values = Form(html);
+            foreach (string key in values.Keys.Where(k => k.StartsWith("Txt_") && !k.StartsWith("Txt_Quick_")).ToList()) values[key] = "";
+            values["ZZEventArgs"] = "DEFAULT";
+            values["ZZEventStatus"] = "ADDNEW";
+            return Page(values);
+        }
 
         [Fact]
         public void OpenShowsFirstVoucherToolbarQuickFindAndGrid()
@@ -82,9 +95,7 @@ namespace Tests
         [Fact]
         public void AddWithDefaultsRefreshAndSave()
         {
-            string html = Open();
-            Form(html).Keys.Where(k => k.StartsWith("Txt_ARVHDTM_") || k.StartsWith("Txt_VARIABLE_")).ToList().ForEach(k => html = html.Replace("name=\"" + k + "\" id=\"" + k + "\" value=\"", "name=\"" + k + "\" id=\"" + k + "\" value=\"\" old=\""));
-            html = Post(html, "ZZEventArgs", "DEFAULT", "ZZEventStatus", "ADDNEW");
+            string html = Add(Open());
             Assert.Equal(new[] { "", "C01", "AR01", "TWD", "1.00000" }, new[] { No(html), Field(html, "Txt_ARVHDTM_COMP_CODE"), Field(html, "Txt_ARVHDTM_ODTP_CODE"), Field(html, "Txt_ARVHDTM_CCY_CODE"), Field(html, "Txt_ARVHDTM_XCHG_RATE") });
             Assert.Contains("SAVENEW", Buttons(html));
             Assert.DoesNotContain("Txt_ARVHDTM_CCY_CODE\" value=\"TWD\" size=\"3\" class=\"compulsory\" readonly", html);
@@ -100,7 +111,7 @@ namespace Tests
             string saved = Post(missing, "ZZEventArgs", "ADDNEW", "ZZEventStatus", "VIEW", "Txt_ARVHDTM_IV_NO", "IV-77");
             Assert.Empty(Messages(saved));
             Assert.Equal(new[] { "AR01000021", "Draft" }, new[] { No(saved), Field(saved, "Txt_ARVHDTM_ODTP_STATUS") });
-            Assert.Equal("IV-77|31.50000|ADMIN", Sql("SELECT iv_no || '|' || xchg_rate || '|' || zadd_user FROM arvhdtm WHERE ar_no = 'AR01000021'"));
+            Assert.Equal("IV-77|31.50000|ADMIN|", Sql("SELECT iv_no || '|' || xchg_rate || '|' || zadd_user || '|' || ar_odtp_rmks FROM arvhdtm WHERE ar_no = 'AR01000021'"));
         }
 
         [Fact]
@@ -109,6 +120,9 @@ namespace Tests
             string html = Post(Open(Admin, "AR01000002"), "ZZEventArgs", "RETRIEVE;", "ZZEventStatus", "UPDATE");
             Assert.Equal("UPDATE", Field(html, "ZZVIEW_STATUS_CODE"));
             Assert.Contains("SAVE", Buttons(html));
+            string missing = Post(html, "ZZEventArgs", "UPDATE", "ZZEventStatus", "VIEW", "Txt_ARVHDTM_IV_NO", "", "Txt_ARVHDTM_AR_ODTP_RMKS", "Lost");
+            Assert.Contains("Invoice No. is required", missing);
+            Assert.Equal("IV-1002|Harbor order", Sql("SELECT iv_no || '|' || ar_odtp_rmks FROM arvhdtm WHERE ar_no = 'AR01000002'"));
             html = Post(html, "ZZEventArgs", "UPDATE", "ZZEventStatus", "VIEW", "Txt_ARVHDTM_AR_ODTP_RMKS", "Paid & late");
             Assert.Empty(Messages(html));
             Assert.Contains("Paid &amp; late</textarea>", html);
@@ -153,11 +167,24 @@ namespace Tests
         }
 
         [Fact]
-        public void OtherActionKeepsTheVoucher()
+        public void CancelShowsTheFirstVoucherAgain()
         {
-            string html = Post(Open(Admin, "AR01000009"), "ZZEventArgs", "PRINT;A4");
+            string edit = Post(Open(Admin, "AR01000009"), "ZZEventArgs", "RETRIEVE;", "ZZEventStatus", "UPDATE");
+            string html = Post(edit, "ZZEventArgs", "RETRIEVE;CANCEL", "ZZEventStatus", "VIEW");
+            Assert.Equal(new[] { "AR01000001", "VIEW" }, new[] { No(html), Field(html, "ZZVIEW_STATUS_CODE") });
+            // With no voucher left, Cancel still leaves Add without a message.
+            Sql("DELETE FROM ARVHDTM");
+            html = Post(Add(Open()), "ZZEventArgs", "RETRIEVE;CANCEL", "ZZEventStatus", "VIEW");
+            Assert.Equal(new[] { "", "VIEW" }, new[] { string.Join(",", Messages(html)), Field(html, "ZZVIEW_STATUS_CODE") });
+        }
+
+        [Fact]
+        public void OtherActionKeepsTheVoucherInTheStatusAsked()
+        {
+            string html = Post(Open(Admin, "AR01000009"), "ZZEventArgs", "PRINT;COPY", "ZZEventStatus", "UPDATE");
             Assert.Empty(Messages(html));
-            Assert.Equal("AR01000009", No(html));
+            Assert.Equal(new[] { "AR01000009", "UPDATE" }, new[] { No(html), Field(html, "ZZVIEW_STATUS_CODE") });
+            Assert.Equal(new[] { "SAVE", "CANCEL", "LOOKUP" }, Buttons(html));
         }
     }
 }
