@@ -404,6 +404,7 @@ namespace Ixlelin.Framework.UI
             rows.Open();
             ZZCOLUMN column = new ZZCOLUMN();
             column.Trans = Trans;
+            bool[] isKey = query.AttributeMappings.Select(m => { column.getDefault(m.TableName, m.ColumnName); return column.PK_COLUMN_BIT; }).ToArray();
             Wxf = new Wxf();
             Wxf.XDeclareStart();
             foreach (AttributeMapping mapping in query.AttributeMappings) Wxf.XDeclare(mapping);
@@ -418,8 +419,7 @@ namespace Ixlelin.Framework.UI
                 {
                     AttributeMapping mapping = query.AttributeMappings[i];
                     Wxf[mapping.Name] = rows[i];
-                    column.getDefault(mapping.TableName, mapping.ColumnName);
-                    if (column.PK_COLUMN_BIT) key.Add(ZZGeneral.Base64Encoder(mapping.ColumnName + "=" + rows[i]));
+                    if (isKey[i]) key.Add(ZZGeneral.Base64Encoder(mapping.ColumnName + "=" + rows[i]));
                 }
                 Wxf.PK_DATA = string.Join("|", key);
                 Wxf.Update();
