@@ -94,7 +94,7 @@ namespace Dot.StreamObject
         /// </summary>
         internal static string Parameter(List<object> parameters, object value)
         {
-            parameters.Add(value ?? DBNull.Value);
+            parameters.Add(value);
             return "@p" + (parameters.Count - 1);
         }
 
