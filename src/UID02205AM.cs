@@ -45,9 +45,8 @@ namespace Ixlelin.UserPanel
 			_Convert.Trans = this.Trans;
 			_DataPermission.ZZLiveBlock = this.ZZLiveBlock;
 			_DataPermission.Trans = this.Trans;
-			// Later lookups point TABLE_NAME at the master tables and leave it there. AddNew sets
-			// it back to ARVHDTM before it reads the security codes; any new code that relies on
-			// this value must set it again too.
+			// Later lookups point TABLE_NAME at the master tables and leave it there. Retrieves,
+			// AddNew, Update and Delete set it back to ARVHDTM before they use it for the headers.
 			_DataPermission.TABLE_NAME = "ARVHDTM";
 			_DataPermission.ZZLOGON_ID = this.ZZLOGON_ID;
 			_DataPermission.DataAccessRight();
@@ -430,9 +429,8 @@ namespace Ixlelin.UserPanel
             QueryRows QR = new QueryRows(this.Trans);
             QR.CommandText = ZQL.SQLStatement;
             QR.Parameters = ZQL.Parameters;
-            // This reader limit of 10 is separate from Restrict above. Whichever limit is smaller
-            // decides how many rows are returned.
-            QR.Top = 10;
+            // The reader reads the same page size plus one row as Restrict above.
+            QR.Top = objEventArgs.Top + 1;
             QR.Open();
 
             Dot.StreamObject.Wxf XWxf = new Dot.StreamObject.Wxf();
@@ -638,6 +636,7 @@ namespace Ixlelin.UserPanel
 			//------------------------------------------------------------------------
 			//Doc.DB.Function
 			//------------------------------------------------------------------------
+			_DataPermission.TABLE_NAME = "ARVHDTM";
 			_DataPermission.AccessCondition(objCondition);
 
 			//------------------------------------------------------------------------
@@ -1276,6 +1275,7 @@ namespace Ixlelin.UserPanel
 			objCondition.Equals("AR_NO", _Entity.AR_NO);
 			// The delete condition limits the read to headers the user may delete. A header
 			// outside those rights reports DataNotFd and is not deleted.
+			_DataPermission.TABLE_NAME = "ARVHDTM";
 			_DataPermission.DeleteCondition(objCondition);
 			EntityObject oEntity = this.Trans.RetrieveEntity(objRetrieveEntity);
 			if (oEntity != null)

@@ -90,9 +90,9 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "AR_NO";
 
                     _UID02205AV.ZZPanels["UID02205A", "lookup"] = _UID02205AV.ZZLookup;
-                    // The panel column is set to the lookup text here, not "AR_NO", so ACTIVETAB
-                    // restores ZZWebOption to the lookup text.
-                    _UID02205AV.ZZPanels["UID02205A", "column"] = _UID02205AV.ZZLookup;
+                    // The panel column is set to "AR_NO", the column searched, so ACTIVETAB
+                    // restores ZZWebOption to it.
+                    _UID02205AV.ZZPanels["UID02205A", "column"] = "AR_NO";
                 }
             }
             else if (cDefined_Code == "PICKUP")
@@ -298,13 +298,15 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception ex)
             {
+                _UID02205AV.Exceptions.Add(new LogisticException("UID02205A", ex.Message));
                 ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {
                     Trans.RollBack();
                 }
-                catch (Exception)
+                catch (Exception ex1)
                 {
+                    ZZTrace.Error(ZFILE_NAME, ex1);
                 }
             }
             finally

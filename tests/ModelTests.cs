@@ -20,9 +20,9 @@ namespace Tests
 
         public void Dispose() { _Trans.Close(); }
 
-        private UID02205AE Retrieve(string code, string arNo = "")
+        private UID02205AE Retrieve(string code, string arNo = "", UID02205AM model = null)
         {
-            return Model(_Trans).Retrieves(new XEventArgs { UDEF_CODE = code }, new UID02205AE { AR_NO = arNo });
+            return (model ?? Model(_Trans)).Retrieves(new XEventArgs { UDEF_CODE = code }, new UID02205AE { AR_NO = arNo });
         }
 
         private static UID02205AE Complete(string odtpCode = "AR01")
@@ -49,10 +49,12 @@ namespace Tests
         [Fact]
         public void BrowseKeepsToRightsAndFindsTheNearestEarlier()
         {
-            Assert.Equal("AR01000001", Retrieve("FIRST").AR_NO);
+            // One model throughout: the customer lookup of a found voucher leaves the rights as they were.
+            UID02205AM model = Model(_Trans);
+            Assert.Equal("AR01000001", Retrieve("FIRST", "", model).AR_NO);
             // AR01000005 lies outside the user's data rights, so browsing steps over it.
-            Assert.Equal("AR01000006", Retrieve("NEXT", "AR01000004").AR_NO);
-            Assert.Equal("AR01000004", Retrieve("PREV", "AR01000006").AR_NO);
+            Assert.Equal("AR01000006", Retrieve("NEXT", "AR01000004", model).AR_NO);
+            Assert.Equal("AR01000004", Retrieve("PREV", "AR01000006", model).AR_NO);
 
             QueryRows clear = new QueryRows(_Trans);
             clear.CommandText = "DELETE FROM ARVHDTM";
@@ -143,7 +145,9 @@ namespace Tests
         [Fact]
         public void DeleteKeepsToRightsAndNeedsTheNumber()
         {
-            Assert.Equal(new[] { "AR_NO:DataNotFd" }, Keys(Model(_Trans).Delete(new UID02205AE { AR_NO = "AR01000004" })));
+            UID02205AM model = Model(_Trans);
+            Retrieve("", "AR01000001", model);
+            Assert.Equal(new[] { "AR_NO:DataNotFd" }, Keys(model.Delete(new UID02205AE { AR_NO = "AR01000004" })));
             Assert.NotNull(Stored("AR01000004"));
             Assert.Equal(new[] { "AR_NO:DataMiss" }, Keys(Model(_Trans).Delete(new UID02205AE())));
         }
@@ -152,7 +156,8 @@ namespace Tests
         public void SearchGivesGridRowsWithTheirKeys()
         {
             Wxf all = Model(_Trans).Search(new XEventArgs(), new UID02205AE()).Wxf;
-            Assert.Equal(10, all.Rows.Count);
+            // The page size of 15 and one row more, which tells that a next page exists.
+            Assert.Equal(16, all.Rows.Count);
             Assert.Equal(ZZGeneral.Base64Encoder("AR_NO=AR01000001"), all.Rows[0].PK_DATA);
             Assert.Equal("USD", all.Rows[0].Values["CCY_CODE"]);
 

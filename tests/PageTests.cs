@@ -76,12 +76,17 @@ namespace Tests
             Assert.Equal("AR01000003", No(byColumn));
             Assert.Equal(2, GridKeys(byColumn).Length);
             Assert.Equal("AR01000002", No(Post(Open(), "ZZEventArgs", "RETRIEVE;LOOKUP", "Txt_Quick_Text", "harbor")));
-            Assert.Equal("AR01000014", No(Post(Open(), "ZZEventArgs", "RETRIEVE;LOOKUP", "Txt_Quick_Field", "", "Txt_Quick_Text", "AR01000014")));
+            string byNo = Post(Open(), "ZZEventArgs", "RETRIEVE;LOOKUP", "Txt_Quick_Field", "", "Txt_Quick_Text", "AR01000014");
+            Assert.Equal("AR01000014", No(byNo));
 
             string back = Post(byColumn, "ZZEventArgs", "RETRIEVE;ACTIVETAB", "Txt_Quick_Field", "", "Txt_Quick_Text", "", "Txt_ARVHDTM_AR_NO", "");
             Assert.Equal("AR01000003", No(back));
             Assert.Equal("cus003", Field(back, "Txt_Quick_Text"));
             Assert.Contains("<option value=\"ARVHDTM.CUS_CODE\" selected>", back);
+
+            back = Post(byNo, "ZZEventArgs", "RETRIEVE;ACTIVETAB", "Txt_Quick_Field", "", "Txt_Quick_Text", "", "Txt_ARVHDTM_AR_NO", "");
+            Assert.Equal("AR01000014", No(back));
+            Assert.Single(GridKeys(back));
         }
 
         [Fact]
