@@ -438,8 +438,7 @@ namespace Ixlelin.UserPanel
 
 			foreach (Dot.StreamObject.AttributeMapping oAttributeMapping in ZQL.AttributeMappings)
 			{
-                Dot.StreamObject.AttributeMapping pAttributeMapping = oAttributeMapping;
-				XWxf.XDeclare(pAttributeMapping);
+				XWxf.XDeclare(oAttributeMapping);
 			}
 
 			XWxf.XDeclareFinal();
@@ -456,13 +455,12 @@ namespace Ixlelin.UserPanel
                 int i = 0;
                 foreach (Dot.StreamObject.AttributeMapping mapping in ZQL.AttributeMappings)
                 {
-                    Dot.StreamObject.AttributeMapping TAttributeMapping = mapping;
                     // QR[i] is read by position, so the column order of the statement must match
                     // the order of AttributeMappings.
                     object oValue = QR[i];
-                    XWxf[TAttributeMapping.Name] = oValue;
+                    XWxf[mapping.Name] = oValue;
 
-                    Column.getDefault(TAttributeMapping.TableName, TAttributeMapping.ColumnName);
+                    Column.getDefault(mapping.TableName, mapping.ColumnName);
                     if (Column.PK_COLUMN_BIT)
                     {
                         if (XKey != "")
@@ -473,7 +471,7 @@ namespace Ixlelin.UserPanel
                         // order. Each part is Base64("COLUMN=value") and the parts are joined with
                         // "|". For example, AR_NO = A1 gives Base64("AR_NO=A1"), and a second key
                         // column adds "|" and its own part.
-                        XKey = XKey + ZZGeneral.Base64Encoder(TAttributeMapping.ColumnName + "=" + oValue);
+                        XKey = XKey + ZZGeneral.Base64Encoder(mapping.ColumnName + "=" + oValue);
                     }
                     ++i;
                 }
@@ -884,8 +882,7 @@ namespace Ixlelin.UserPanel
 			}
 
 			//------------------------------------------------------------------------
-			DateTime UmsSystemDate = DateTime.Now;
-			Entity.ZADD_DATE = UmsSystemDate;
+			Entity.ZADD_DATE = DateTime.Now;
 			Entity.ZADD_USER = this.ZZLOGON_ID;
 
 			//------------------------------------------------------------------------
@@ -1087,8 +1084,7 @@ namespace Ixlelin.UserPanel
 					//------------------------------------------------------------------------
 					//修改存檔。
 					//------------------------------------------------------------------------
-					DateTime UmsSystemDate = DateTime.Now;
-					Entity.ZCHG_DATE = UmsSystemDate;
+					Entity.ZCHG_DATE = DateTime.Now;
 					Entity.ZCHG_USER = this.ZZLOGON_ID;
 
 					//------------------------------------------------------------------------
