@@ -327,8 +327,6 @@ namespace Ixlelin.UserPanel
             _UID02205AV.OnInit(objHttpContext);
 
             // StreamContext.DataBase
-            this.DbName = _UID02205AV.DbName;
-            
             this.DbName = _UID02205AV.DbName; // cDbName - from Server.
             this.ZZEventArgs = _UID02205AV.ZZEventArgs;
             this.ZZVIEW_STATUS_CODE = _UID02205AV.ZZVIEW_STATUS_CODE;
