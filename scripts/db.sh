@@ -8,6 +8,10 @@ DB=$1
 as_postgres() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else sudo -u postgres "$@"; fi; }
 if ! pg_lsclusters -h | grep -q online; then
     cluster=$(pg_lsclusters -h | head -1 | awk '{print $1" "$2}')
+    # A socket lock left by a server that is gone stops the start when its PID now names another process.
+    for lock in /var/run/postgresql/.s.PGSQL.*.lock; do
+        [ -e "$lock" ] && [ "$(ps -p "$(head -1 "$lock")" -o comm= 2>/dev/null)" != postgres ] && rm -f "$lock"
+    done
     as_postgres pg_ctlcluster $cluster start
 fi
 for i in $(seq 30); do as_postgres psql -qtAc "SELECT 1" >/dev/null 2>&1 && break; sleep 1; done
